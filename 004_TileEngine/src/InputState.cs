@@ -1,0 +1,12 @@
+using Microsoft.Xna.Framework;
+
+
+namespace TileEngine.Input
+{
+    class InputState
+    {
+        public InputState()
+        {
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Media;
+
+namespace TileEngine
+{
+   public class Ammo : GameObject
+    {
+        public static string DEFAULT_FILE = "Sprites/ammo";
+        float AITimer = 0;
+        float attackTimer = 0;
+        bool releaseAttackObject = false;
+        float distanceTravelled = 0;
+
+        bool movingDirectly = false;
+        public Ammo()
+            : base()
+        {
+            Name = "Ammo";
+            allegiance = "neutrals";
+            Direction = Vector2.Zero;
+            HitPoints = 10;
+        }
+
+        public Ammo(Texture2D texture)
+            : this()
+        {
+            AnimatedSprite = new AnimatedSprite(texture, 32, 32, 1);
+            LoadFrameSequences();
+        }
+
+        private void LoadFrameSequences()
+        {
+        }
+        public override void TargetHit()
+        {
+            AnimatedSprite.CurrentFrameSequenceName = "dead";
+            Alive = false;
+            ActionState = State.Dead;
+        }
+    }
+}

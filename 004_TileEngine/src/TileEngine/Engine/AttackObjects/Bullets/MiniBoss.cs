@@ -1,0 +1,77 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Content;
+
+namespace TileEngine
+{
+    class SoldierMeleeMiniBoss : GameObject
+    {
+        public static String DEFAULT_FILE = "Sprites/minibossgoblin";
+
+        private float AITimer = 0;
+        private float attackTimer = 0;
+        private bool releaseAttackObject = false;
+        private float distanceTravelled = 0;
+        private bool movingDirectly = false;
+
+        public SoldierMeleeMiniBoss()
+        {
+            Name = "Steaming Goblin";
+            allegiance = "zombies";
+            spawnInto = "CommonZombie";
+            Direction = Vector2.Zero;
+
+            HitPoints = 100;
+            StartHitPoints = HitPoints;
+
+            Attacks.Add(new Attack(new Slash(), 48, 0.5f, this, false, "attack", 0, 0f, 4));
+            BlockedInts.Add(-2);
+
+            MiniBoss = true;
+        }
+
+        public SoldierMeleeMiniBoss(Texture2D texture)
+            : this()
+        {
+            AnimatedSprite = new AnimatedSprite(texture, 64, 64, 4);
+            LoadFrameSequences();
+        }
+
+        private void LoadFrameSequences()
+        {
+            AnimatedSprite.FrameSequences["default"].FramesPerSecond = 10;
+            AnimatedSprite.AddFrameSequence("WALKUP", new FrameAnimationSequence(4, 64, 64, 0, 0));
+            AnimatedSprite.FrameSequences["WALKUP"].FramesPerSecond = 10;
+            AnimatedSprite.AddFrameSequence("WALKRIGHT", new FrameAnimationSequence(4, 64, 64, 0, 64));
+            AnimatedSprite.FrameSequences["WALKRIGHT"].FramesPerSecond = 10;
+            AnimatedSprite.AddFrameSequence("WALKDOWN", new FrameAnimationSequence(4, 64, 64, 0, 128));
+            AnimatedSprite.FrameSequences["WALKDOWN"].FramesPerSecond = 10;
+            AnimatedSprite.AddFrameSequence("WALKLEFT", new FrameAnimationSequence(4, 64, 64, 0, 192));
+            AnimatedSprite.FrameSequences["WALKLEFT"].FramesPerSecond = 10;
+            AnimatedSprite.AddFrameSequence("ATTACKUP", new FrameAnimationSequence(2, 64, 64, 0, 256));
+            AnimatedSprite.FrameSequences["ATTACKUP"].FramesPerSecond = 3;
+            AnimatedSprite.AddFrameSequence("ATTACKRIGHT", new FrameAnimationSequence(2, 64, 64, 0, 320));
+            AnimatedSprite.FrameSequences["ATTACKRIGHT"].FramesPerSecond = 3;
+            AnimatedSprite.AddFrameSequence("ATTACKDOWN", new FrameAnimationSequence(2, 64, 64, 0, 384));
+            AnimatedSprite.FrameSequences["ATTACKDOWN"].FramesPerSecond = 3;
+            AnimatedSprite.AddFrameSequence("ATTACKLEFT", new FrameAnimationSequence(2, 64, 64, 0, 448));
+            AnimatedSprite.FrameSequences["ATTACKLEFT"].FramesPerSecond = 3;
+
+            AnimatedSprite.Speed = 1.5f;
+            NoRotate = true;
+        }
+
+        public override void TargetHit()
+        {
+            AnimatedSprite.CurrentFrameSequenceName = "dead";
+            Alive = false;
+            ActionState = State.Dead;
+        }
+
+        private void GetPath()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+using TileEngine;
+
+
+namespace TileEngine
+{
+    public class SoldierMelee : Humans
+    {
+        public static string DEFAULT_FILE = "Sprites/goblin";
+        float AITimer = 0f;
+        float attackTimer = 0f;
+        bool releaseAttackObject = false;
+        float distanceTravelled = 0;
+        bool movingDirectly = false;
+
+        public SoldierMelee()
+        {
+            Name = "SoldierMelee";
+            allegiance = "zombies";
+            spawnInto = "CommonZombie";
+            Direction = Vector2.Zero;
+            HitPoints = 7;
+            Attacks.Add(new Attack(new Slash(), 48, 1f, this, false, "attack", 0f, 0f, 2));
+            BlockedInts.Add(-2);
+        }
+
+        public SoldierMelee(Texture2D texture)
+            : this()
+        {
+            AnimatedSprite = new AnimatedSprite(texture, 64, 64, 4);
+            LoadFrameSequences();
+        }
+
+        private void LoadFrameSequences()
+        {
+            AnimatedSprite.FrameSequences["default"].FramesPerSecond = 10f;
+
+            AnimatedSprite.AddFrameSequence("WALKUP", new FrameAnimationSequence(4, 64, 64, 0, 0));
+            AnimatedSprite.FrameSequences["WALKUP"].FramesPerSecond = 10f;
+
+            AnimatedSprite.AddFrameSequence("WALKRIGHT", new FrameAnimationSequence(4, 64, 64, 0, 64));
+            AnimatedSprite.FrameSequences["WALKRIGHT"].FramesPerSecond = 10f;
+
+            AnimatedSprite.AddFrameSequence("WALKDOWN", new FrameAnimationSequence(4, 64, 64, 0, 128));
+            AnimatedSprite.FrameSequences["WALKDOWN"].FramesPerSecond = 10f;
+
+            AnimatedSprite.AddFrameSequence("WALKLEFT", new FrameAnimationSequence(4, 64, 64, 0, 192));
+            AnimatedSprite.FrameSequences["WALKLEFT"].FramesPerSecond = 10f;
+
+            AnimatedSprite.AddFrameSequence("ATTACKUP", new FrameAnimationSequence(2, 64, 64, 0, 256));
+            AnimatedSprite.FrameSequences["ATTACKUP"].FramesPerSecond = 3f;
+
+            AnimatedSprite.AddFrameSequence("ATTACKRIGHT", new FrameAnimationSequence(2, 64, 64, 0, 320));
+            AnimatedSprite.FrameSequences["ATTACKRIGHT"].FramesPerSecond = 3f;
+
+            AnimatedSprite.AddFrameSequence("ATTACKDOWN", new FrameAnimationSequence(2, 64, 64, 0, 384));
+            AnimatedSprite.FrameSequences["ATTACKDOWN"].FramesPerSecond = 3f;
+
+            AnimatedSprite.AddFrameSequence("ATTACKLEFT", new FrameAnimationSequence(2, 64, 64, 0, 448));
+            AnimatedSprite.FrameSequences["ATTACKLEFT"].FramesPerSecond = 3f;
+
+            AnimatedSprite.Speed = 1.5f;
+            NoRotate = true;
+        }
+
+        public override void TargetHit()
+        {
+            AnimatedSprite.CurrentFrameSequenceName = "dead";
+            Alive = false;
+            ActionState = State.Dead;
+        }
+
+        #region UnusedYet Code
+
+        private void GetPath()
+        {
+        }
+        #endregion
+    }
+}

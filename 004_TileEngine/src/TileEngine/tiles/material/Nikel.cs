@@ -1,0 +1,73 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using TileEngine.items;
+using TileEngine.items.tiles.material;
+using System;
+using TileEngine.items.tiles;
+
+namespace TileEngine.tiles.material
+{
+    class Nikel : DefaultTile
+    {
+        public Nikel(int x, int y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public Nikel()
+        {
+        }
+
+        public override void draw(SpriteBatch spriteBatch, Point destinationPoint, Color tint)
+        {
+            int tileType = 0;
+            if (Global.currentWorld.tiles[x, y - 1].tile.GetType() != typeof(Empty))
+                tileType += 8;
+            if (Global.currentWorld.tiles[x + 1, y].tile.GetType() != typeof(Empty))
+                tileType += 4;
+            if (Global.currentWorld.tiles[x, y + 1].tile.GetType() != typeof(Empty))
+                tileType += 2;
+            if (Global.currentWorld.tiles[x - 1, y].tile.GetType() != typeof(Empty))
+                tileType += 1;
+            spriteBatch.Draw(Textures.nikel, new Rectangle(destinationPoint.X, destinationPoint.Y, 20, 20), new Rectangle((tileType % 4) * 20, (tileType / 4) * 20, 20, 20), tint);
+        }
+
+        public override bool breakTile()
+        {
+            Global.currentWorld.tiles[x, y].tile = new Empty(x, y);
+            Global.currentWorld.items.Add((Iitem)new NikelItem(new Vector2(x * Global.tileSize.X, y * Global.tileSize.Y)));
+            return true;
+        }
+
+        public override Type getItemType()
+        {
+            return typeof(NikelItem);
+        }
+
+        public override Color getLight()
+        {
+            return Color.Black;
+        }
+
+        public override int getWidht()
+        {
+            return 0;
+        }
+
+        public override int getHeight()
+        {
+            return 0;
+        }
+
+        public override int getHardness()
+        {
+            return 10;
+        }
+
+        public override double getLightAbsorption()
+        {
+            return 0.7;
+        }
+    }
+}

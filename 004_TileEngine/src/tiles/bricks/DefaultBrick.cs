@@ -1,0 +1,7 @@
+namespace TileEngine.tiles.bricks
+{
+    class DefaultBrick : DefaultTile
+    {
+        public DefaultBrick() { }
+    }
+}
