@@ -165,6 +165,33 @@ namespace TileEngine
             return milliseconds;
         }
 
+        // the race to the end starts its countdown from StartingTime (milliseconds)
+        private bool started = false;
+        private int startingTime = 30000;
+
+        public bool Started
+        {
+            get { return started; }
+            set { started = value; }
+        }
+
+        public int StartingTime
+        {
+            get { return startingTime; }
+            set { startingTime = value; }
+        }
+
+        public int TimeLeft
+        {
+            get { return ConvertToMilliSeconds(); }
+            set
+            {
+                minutes = value / 60000;
+                seconds = value / 1000 % 60;
+                milliSeconds = value % 1000;
+            }
+        }
+
         public void SetTimer(int sec)
         {
             seconds = sec;

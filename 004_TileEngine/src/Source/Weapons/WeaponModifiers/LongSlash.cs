@@ -180,8 +180,8 @@ namespace TileEngine
                             go.PushBackDirection.Normalize();
                             go.PushbackDistance += knockBackDistance;
                         }
-                        if (go.ActionState == State.Held)
-                            go.ActionState = State.Moving;
+                        if (go.ActionState == GameObject.State.Held)
+                            go.ActionState = GameObject.State.Moving;
                     }
                 }
             }

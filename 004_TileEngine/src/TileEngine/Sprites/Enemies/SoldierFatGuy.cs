@@ -1,0 +1,63 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace TileEngine
+{
+    /// <summary>
+    /// A fat soldier with a gun: slow and hard to bring down; bitten, he turns into a ZombieFatGuy.
+    /// </summary>
+    public class SoldierFatGuy : Humans
+    {
+        public static string DEFAULT_FILE = "Sprites/soldierfatguy";
+
+        public SoldierFatGuy()
+        {
+            Name = "SoldierFatGuy";
+            allegiance = "zombies";
+            spawnInto = "ZombieFatGuy";
+            Direction = Vector2.Zero;
+            HitPoints = 20;
+            StartHitPoints = HitPoints;
+            Attacks.Add(new Attack(new Bullet(), 400, 2f, this, false, "attack", 0f, 0f, 3));
+            BlockedInts.Add(-2);
+        }
+
+        public SoldierFatGuy(Texture2D texture)
+            : this()
+        {
+            AnimatedSprite = new AnimatedSprite(texture, 64, 64, 4);
+            LoadFrameSequences();
+        }
+
+        private void LoadFrameSequences()
+        {
+            AnimatedSprite.FrameSequences["default"].FramesPerSecond = 10f;
+            AnimatedSprite.AddFrameSequence("WALKUP", new FrameAnimationSequence(4, 64, 64, 0, 0));
+            AnimatedSprite.FrameSequences["WALKUP"].FramesPerSecond = 10f;
+            AnimatedSprite.AddFrameSequence("WALKRIGHT", new FrameAnimationSequence(4, 64, 64, 0, 64));
+            AnimatedSprite.FrameSequences["WALKRIGHT"].FramesPerSecond = 10f;
+            AnimatedSprite.AddFrameSequence("WALKDOWN", new FrameAnimationSequence(4, 64, 64, 0, 128));
+            AnimatedSprite.FrameSequences["WALKDOWN"].FramesPerSecond = 10f;
+            AnimatedSprite.AddFrameSequence("WALKLEFT", new FrameAnimationSequence(4, 64, 64, 0, 192));
+            AnimatedSprite.FrameSequences["WALKLEFT"].FramesPerSecond = 10f;
+            AnimatedSprite.AddFrameSequence("ATTACKUP", new FrameAnimationSequence(2, 64, 64, 0, 256));
+            AnimatedSprite.FrameSequences["ATTACKUP"].FramesPerSecond = 3f;
+            AnimatedSprite.AddFrameSequence("ATTACKRIGHT", new FrameAnimationSequence(2, 64, 64, 0, 320));
+            AnimatedSprite.FrameSequences["ATTACKRIGHT"].FramesPerSecond = 3f;
+            AnimatedSprite.AddFrameSequence("ATTACKDOWN", new FrameAnimationSequence(2, 64, 64, 0, 384));
+            AnimatedSprite.FrameSequences["ATTACKDOWN"].FramesPerSecond = 3f;
+            AnimatedSprite.AddFrameSequence("ATTACKLEFT", new FrameAnimationSequence(2, 64, 64, 0, 448));
+            AnimatedSprite.FrameSequences["ATTACKLEFT"].FramesPerSecond = 3f;
+
+            AnimatedSprite.Speed = 1f;
+            NoRotate = true;
+        }
+
+        public override void TargetHit()
+        {
+            AnimatedSprite.CurrentFrameSequenceName = "dead";
+            Alive = false;
+            ActionState = State.Dead;
+        }
+    }
+}
