@@ -286,17 +286,18 @@ namespace TileEngine
 
         protected void getPlayerFiles()
         {
-            string path = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)).FullName;
-            if (Environment.OSVersion.Version.Major >= 6)
+            string path = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify)).FullName;
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
             {
                 path = Directory.GetParent(path).ToString();
             }
 
-            path += "\\Documents\\TalesAndTiles";
+            path = Path.Combine(path, "Documents", "TalesAndTiles");
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
 
-            path += "\\Players";
+            path = Path.Combine(path, "Players");
+            Global.playersPath = path;
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
 
@@ -305,7 +306,7 @@ namespace TileEngine
             for(int i = 0; i < maps.Length; i++)
             {
                 if (maps[i].Contains('.') && maps[i].Split('.').Last() == "tale")
-                    playerNames.Add(maps[i].Split('\\').Last().Split('.').First());
+                    playerNames.Add(Path.GetFileName(maps[i]).Split('.').First());
             }
         }
     }

@@ -357,6 +357,7 @@ namespace TileEngine
                     args.Add("-1");
                 args.Add(inventory.holders[i].items.Count.ToString());
             }
+            System.IO.File.WriteAllLines(System.IO.Path.Combine(Global.playersPath, name + ".tale"), args);
             return true;
         }
     }

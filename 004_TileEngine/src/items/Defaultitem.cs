@@ -104,7 +104,7 @@ namespace TileEngine.items
 
         public virtual Type getTile()
         {
-            return typeof(Empty);
+            return typeof(TileEngine.tiles.Empty);
         }
 
         public static Vector2 getRandomVelocity()

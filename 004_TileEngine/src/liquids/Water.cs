@@ -32,9 +32,9 @@ namespace TileEngine.liquids
         public void draw(SpriteBatch spriteBatch, Rectangle destinationRectangle, Color tint)
         {
             if(particle>=10)
-                spriteBatch.Draw(Textures.liquid[spriteFrame / 20], new Rectangle(destinationRectangle.X, destinationRectangle.Y, 20, 20), new Color(tint.R, tint.G, tint.B, 190));
+                spriteBatch.Draw(Textures.liquid[spriteFrame / 20], new Rectangle(destinationRectangle.X, destinationRectangle.Y, 20, 20), new Color(tint.R, tint.G, tint.B, (byte)190));
             else
-                spriteBatch.Draw(Textures.liquid[spriteFrame / 20], new Rectangle(destinationRectangle.X, destinationRectangle.Y + 20 - (int)particle * 2, 20, (int)particle*2), new Color(tint.R, tint.G, tint.B, 190));
+                spriteBatch.Draw(Textures.liquid[spriteFrame / 20], new Rectangle(destinationRectangle.X, destinationRectangle.Y + 20 - (int)particle * 2, 20, (int)particle*2), new Color(tint.R, tint.G, tint.B, (byte)190));
             spriteFrame = (spriteFrame+2) % 60;
         }
     }

@@ -13,6 +13,7 @@ namespace TileEngine
         public static Point tileSize = new Point(20, 20);
         public static int maxItemCount = 400;
         public static ContentManager content;
+        public static string playersPath;
         public static Random myRandom = new Random();
         public static void loadTextures()
         {

@@ -8,32 +8,9 @@ using Microsoft.Xna.Framework.Graphics;
 
 using TileEngine.items;
 using TileEngine.tiles;
-using TileEngine.items.tiles.walls;
-using TileEngine.tiles.walls;
-using TileEngine.items.images;
-using TileEngine.tiles.overlap;
-using TileEngine.items.tiles.plants;
-using TileEngine.tiles.plants.tree;
-using TileEngine.items.liquids;
-using TileEngine.tiles.liquids;
-using TileEngine.Item;
-using TileEngine.tiles.object_;
 using TileEngine.items.tiles.ores;
 using TileEngine.tiles.material;
-using TileEngine.tiles.armor.Head;
-using TileEngine.items.armor.head;
-using TileEngine.items.armor.torso;
-using TileEngine.tiles.armor.Torso;
-using TileEngine.items.armor.leg;
-using TileEngine.tiles.armor.leg;
-using TileEngine.items.tools;
-using TileEngine.items.tools.pickaxe;
-using TileEngine.tiles.workbench;
-using TileEngine.items.workbench;
 using TileEngine.recipes;
-using TileEngine.items.tools.axe;
-using TileEngine.tiles.furnace;
-using TileEngine.items.furnace;
 
 namespace TileEngine.inventory
 {

@@ -3,10 +3,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 
-using TileEngine.Item;
 using TileEngine.items;
 using TileEngine.inventory;
-using TileEngine.tiles.plants.tree;
 
 namespace TileEngine.tiles.material
 {

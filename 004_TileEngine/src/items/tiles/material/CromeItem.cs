@@ -36,7 +36,7 @@ namespace TileEngine.items.tiles.material
         }
         public override Type getTile()
         {
-            return typeof(tiles.material.Crome);
+            return typeof(TileEngine.tiles.material.Crome);
         }
     }
 }

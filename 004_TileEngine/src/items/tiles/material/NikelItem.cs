@@ -36,7 +36,7 @@ namespace TileEngine.items.tiles.material
         }
         public override Type getTile()
         {
-            return typeof(tiles.material.Nikel);
+            return typeof(TileEngine.tiles.material.Nikel);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace TileEngine.items.tiles.material
         }
         public override Type getTile()
         {
-            return typeof(tiles.material.Silver);
+            return typeof(TileEngine.tiles.material.Silver);
         }
     }
 }

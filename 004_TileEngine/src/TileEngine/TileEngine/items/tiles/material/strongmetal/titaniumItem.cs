@@ -1,10 +1,8 @@
 using System;
 using Microsoft.Xna.Framework;
 using TileEngine.tiles;
-using TileEngine.tools;
 using Microsoft.Xna.Framework.Graphics;
 using TileEngine.tiles.material;
-using TileEngine.items.tools.pickaxes;
 using TileEngine.items.tiles.ores;
 
 namespace TileEngine.items.tiles.material
