@@ -538,7 +538,7 @@ namespace TileGame
             Texture2D cclassTexture, cursorTex;
             if (battleMode == false)
                 menuState = Menus.NoMenu;
-            else if (battleSettings.onePlayer == true)
+            else if (battleSettings.onePlayer == true || players.Count == 1)
                 menuState = Menus.BattleSettingsMenu;
             else
                 menuState = Menus.BattleMenu;

@@ -900,7 +900,7 @@ namespace TileGame
                     spriteBatch.DrawString(textFont, clock, new Vector2( GraphicsDevice.Viewport.TitleSafeArea.Right/2 - 75, GraphicsDevice.Viewport.TitleSafeArea.Top + height), Color.Red, 0, Vector2.Zero, 2, SpriteEffects.None, 0);
                 }
 
-                if (tutorial && !tut.NextOne && menuState == Menus.Game)
+                if (tutorial && !tut.NextOne && menuState == Menus.NoMenu)
                 {
                     if (tut.timeLeft > 0)
                     {

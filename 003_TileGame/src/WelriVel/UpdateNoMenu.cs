@@ -56,7 +56,7 @@ namespace TileGame
                                     players[0].AnimatedSprite.Position);
 
                             temp.AnimatedSprite.Position = SpawnPlace;
-                            temp.ActionState = GameObject.State.Normal;
+                            temp.ActionState = GameObject.State.Moving;
 
                             if (temp.AnimatedSprite.Position != Vector2.Zero)
                             {
@@ -870,7 +870,7 @@ namespace TileGame
 
                                     temp = ListofGameObjects.GetGameObjectFromTexture(oneOfEachZombieList[line[1]]);
                                     temp.AnimatedSprite.Position = placeToSpawnNew;
-                                    temp.ActionState = GameObject.State.Normal;
+                                    temp.ActionState = GameObject.State.Moving;
 
                                     if (temp.AnimatedSprite.Position != Vector2.Zero)
                                     {
@@ -960,7 +960,7 @@ namespace TileGame
 
                             GameObject temp = ListofGameObjects.GetGameObjectFromTexture(oneOfEachZombieList[line[1]]);
                             temp.AnimatedSprite.Position = placeToSpawnNew;
-                            temp.ActionState = GameObject.State.Normal;
+                            temp.ActionState = GameObject.State.Moving;
                             temp.MiniBoss = true;
 
                             if (temp.AnimatedSprite.Position != Vector2.Zero)
@@ -1060,7 +1060,7 @@ namespace TileGame
 
                         temp = ListofGameObjects.GetGameObjectFromTexture(oneOfEachZombieList[line[1]]);
                         temp.AnimatedSprite.Position = placeToSpawnNew;
-                        temp.ActionState = GameObject.State.Normal;
+                        temp.ActionState = GameObject.State.Moving;
 
                         if (temp.AnimatedSprite.Position != Vector2.Zero)
                         {
@@ -1181,7 +1181,7 @@ namespace TileGame
 
                         // assign the new soldier a position.
                         t.AnimatedSprite.Position = placeToSpawnNew;
-                        t.ActionState = GameObject.State.Normal;
+                        t.ActionState = GameObject.State.Moving;
 
                         // add to proper lists.
                         if (t.AnimatedSprite.Position != Vector2.Zero)
@@ -1266,7 +1266,7 @@ namespace TileGame
 
                         temp = ListofGameObjects.GetGameObjectFromTexture(oneOfEachZombieList[line[1]]);
                         temp.AnimatedSprite.Position = placeToSpawnNew;
-                        temp.ActionState = GameObject.State.Normal;
+                        temp.ActionState = GameObject.State.Moving;
 
                         if (temp.AnimatedSprite.Position != Vector2.Zero)
                         {

@@ -319,7 +319,7 @@ namespace TileGame
                     {
                         attack.CoolDown = 0f;
                     }
-                    player.ActionState = GameObject.State.Idle;
+                    player.ActionState = GameObject.State.Moving;
                     player.Invisibility = false;
                     player.Invulnerable = false;
                     player.PushBack = false;
@@ -450,7 +450,7 @@ namespace TileGame
                         leaderPosition = new Vector2(tileMap.GetWidth() / 2 * 64, tileMap.endingPoint.Y + 64f);
                     }
                     leaderObject.AnimatedSprite.Position = leaderPosition;
-                    leaderObject.ActionState = GameObject.State.Idle;
+                    leaderObject.ActionState = GameObject.State.Moving;
                     leaderObject.AnimatedSprite.CurrentFrameSequenceName = "WALKDOWN";
 
                     if (leaderObject.AnimatedSprite.Position != Vector2.Zero)

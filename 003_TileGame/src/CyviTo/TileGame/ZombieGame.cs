@@ -168,7 +168,7 @@ namespace TileGame
                     texture.Name = Filename;
                     GameObject zombie = ListofGameObjects.GetGameObjectFromTexture(texture);
                     zombie.AnimatedSprite.Position = new Vector2(newZombie.Key.X, newZombie.Key.Y);
-                    zombie.ActionState = GameObject.State.InActive;
+                    zombie.ActionState = GameObject.State.Resting;
 
                     if (zombie.AnimatedSprite.Position != Vector2.Zero)
                     {
@@ -255,6 +255,7 @@ namespace TileGame
             else if (tileMap.eventLayer.eventsDict[eventNumber].GetType() == typeof(StartDialogue))
             {
                 menuState = Menus.DialogueMenu;
+                continueLeveling = true;
                 dialogue.Visible = true;
                 dialogue.Enabled = true;
                 dialogue.Talks = tileMap.eventLayer.eventsDict[eventNumber].Talks;
@@ -287,7 +288,7 @@ namespace TileGame
                         renderList.Add(barrier);
                     }
 
-                    ((Doorways)tileMap.eventLayer.eventsDict[eventNumber]).Door.ActionState = GameObject.State.Running;
+                    ((Doorways)tileMap.eventLayer.eventsDict[eventNumber]).Door.ActionState = GameObject.State.Moving;
                     ((Doorways)tileMap.eventLayer.eventsDict[eventNumber]).CurrentTimeToReset = ((Doorways)tileMap.eventLayer.eventsDict[eventNumber]).TimeToClose;
                     ((Doorways)tileMap.eventLayer.eventsDict[eventNumber]).Triggered = true;
 

@@ -249,7 +249,7 @@ namespace TileGame
 
         void UpdateBattleMenu(GameTime gameTime)
         {
-            if (!battleSettings.onePlayer && !battleSettings.twoPlayer)
+            if (!battleSettings.onePlayer && !battleSettings.twoPlayer && battleMenu.GetInput(playerIndex, gameTime))
                 ProcessBattleMenuSelection();
             else
                 if ((battleSettings.pvpMode || battleSettings.coopMode) && (players.Count != 1 || !battleSettings.twoPlayer))

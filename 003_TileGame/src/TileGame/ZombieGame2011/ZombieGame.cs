@@ -86,7 +86,8 @@ namespace TileGame
             }
             else
             {
-                battleSettings.onePlayer = true;
+                battleSettings.onePlayer = battleMenu.SelectedItem == 0;
+                battleSettings.twoPlayer = battleMenu.SelectedItem == 1;
                 menuState = Menus.CreateCharacterMenu;
             }
         }

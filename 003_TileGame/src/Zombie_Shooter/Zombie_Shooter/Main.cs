@@ -40,7 +40,7 @@ namespace TileGame
                 bool endInput = false;
 
                 //Loops the background music
-                if (MediaPlayer.Queue.Count > 0 && !MediaPlayer.GameHasControl)
+                if (MediaPlayer.Queue.ActiveSong != null && !MediaPlayer.GameHasControl)
                     MediaPlayer.Stop();
                 else
                 {
@@ -273,7 +273,7 @@ namespace TileGame
             if (tileMap.SpecialMapAttributes == "TimeLimit")
                 timer.SetTimerToZero();
 
-            if (dialogue.Talks == null && scoreboard.Talks == null)
+            if ((dialogue.Talks == null || dialogue.Talks.Count == 0) && (scoreboard.Talks == null || scoreboard.Talks.Count == 0))
             {
                 dialogue.Visible = false;
                 dialogue.Enabled = false;
@@ -295,6 +295,7 @@ namespace TileGame
 
                         menuState = Menus.HighScoreMenu;
                         previousMenuState = Menus.StartMenu;
+                        gameOver = false;
                     }
                     else if (tutorial)
                     {
