@@ -34,18 +34,24 @@ namespace TileGame.Tests
         [DllImport(Sdl)] static extern int SDL_PushEvent(byte[] sdlEvent);
         [DllImport(Sdl)] static extern int SDL_SetWindowInputFocus(IntPtr window);
 
-        public static readonly string StorageRoot = Path.Combine(Path.GetTempPath(), "TileGameTests-" + Environment.ProcessId);
+        // a test's processes share its storage root, so that a game started again finds what the one before saved
+        public static readonly string StorageRoot = Environment.GetEnvironmentVariable("TILEGAME_TEST") != null
+            ? Environment.GetEnvironmentVariable("TILEGAME_STORAGE_ROOT") : Path.Combine(Path.GetTempPath(), "TileGameTests-" + Environment.ProcessId);
+
+        static string playedTest;
+        static int plays;
 
         static GameRun()
         {
             Environment.SetEnvironmentVariable("TILEGAME_STORAGE_ROOT", StorageRoot);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => DeleteStorage();
         }
 
         public readonly ZombieGame ZombieGame;
         readonly IntPtr[] pads;
         readonly Stack<IEnumerator> steps = new Stack<IEnumerator>();
         ExceptionDispatchInfo failure;
-        bool finished;
+        bool finished, drawn = true;
         double seconds;
 
         GameRun(ZombieGame game, int padCount)
@@ -63,41 +69,52 @@ namespace TileGame.Tests
 
         /// <summary>
         /// Plays the script in a new game, in a process of its own; with gameExits, the game is to
-        /// exit by itself before the script's end.
+        /// exit by itself before the script's end. A test may play more than one game (the game started
+        /// again): each plays in a process of its own, on the test's storage.
         /// </summary>
         public static void Play(Func<GameRun, IEnumerable> script, int padCount = 1, bool gameExits = false, [CallerMemberName] string test = null)
         {
-            if (Environment.GetEnvironmentVariable("TILEGAME_TEST") == null)
+            bool inOwnProcess = Environment.GetEnvironmentVariable("TILEGAME_TEST") != null;
+            if (test != playedTest)
             {
-                InOwnProcess(test);
+                playedTest = test;
+                plays = 0;
+                if (!inOwnProcess)
+                    DeleteStorage();
+            }
+            int play = plays++;
+            if (!inOwnProcess)
+            {
+                InOwnProcess(test, play);
                 return;
             }
+            if (Environment.GetEnvironmentVariable("TILEGAME_PLAY") != play.ToString())
+                return;
             using (ZombieGame game = new ZombieGame())
             {
                 GameRun run = new GameRun(game, padCount);
                 run.steps.Push(script(run).GetEnumerator());
                 game.Components.Add(run);
-                try
-                {
-                    game.Run();
-                }
-                finally
-                {
-                    if (Directory.Exists(StorageRoot))
-                        Directory.Delete(StorageRoot, true);
-                }
+                game.Run();
                 if (run.failure != null)
                     run.failure.Throw();
                 Assert.True(run.finished != gameExits, gameExits ? "The game did not exit." : "The game exited before the script's end.");
             }
         }
 
-        static void InOwnProcess(string test)
+        static void DeleteStorage()
+        {
+            if (Environment.GetEnvironmentVariable("TILEGAME_TEST") == null && Directory.Exists(StorageRoot))
+                Directory.Delete(StorageRoot, true);
+        }
+
+        static void InOwnProcess(string test, int play)
         {
             ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
             start.ArgumentList.Add(typeof(GameRun).Assembly.Location);
             start.ArgumentList.Add(test);
             start.Environment["TILEGAME_TEST"] = test;
+            start.Environment["TILEGAME_PLAY"] = play.ToString();
             start.RedirectStandardOutput = true;
             start.RedirectStandardError = true;
             using (Process process = Process.Start(start))
@@ -118,7 +135,8 @@ namespace TileGame.Tests
         {
             try
             {
-                typeof(ZombieGameTests).GetMethod(args[0]).Invoke(new ZombieGameTests(), null);
+                Type tests = Array.Find(typeof(GameRun).Assembly.GetTypes(), type => type.GetMethod(args[0]) != null);
+                tests.GetMethod(args[0]).Invoke(Activator.CreateInstance(tests), null);
                 return 0;
             }
             catch (TargetInvocationException e)
@@ -133,6 +151,7 @@ namespace TileGame.Tests
         /// </summary>
         public override void Draw(GameTime gameTime)
         {
+            drawn = true;
             if (gameTime.TotalGameTime.TotalSeconds > seconds + 10 && failure == null)
             {
                 failure = ExceptionDispatchInfo.Capture(new TimeoutException("The game stopped updating its components; the menu is " + Menu + "."));
@@ -146,6 +165,10 @@ namespace TileGame.Tests
             // the game reads its menus only while its window is active (Xvfb has no window manager to give it the focus)
             if (!Game.IsActive)
                 SDL_SetWindowInputFocus(Game.Window.Handle);
+            // one step a frame drawn: a slow machine runs several updates a frame, all with the pads as SDL last read them
+            if (!drawn)
+                return;
+            drawn = false;
             try
             {
                 if (seconds > 90)
