@@ -51,6 +51,27 @@ namespace TalesAndTiles.Tests
         }
 
         [Fact]
+        public void APlayerChosenOnSelectCharacterComesBackWithItsSavedInventory()
+        {
+            World saved = Play.NewWorld();
+            saved.player.name = "Chosen";
+            Inventory inventory = saved.player.inventory;
+            inventory.getItems(typeof(TorchItem), 30);
+            inventory.craft(typeof(MithrilItem));
+            inventory.holders.Find(h => h.items.Count != 0 && h.items[0] is GoldItem).items.Clear();
+            saved.player.save();
+
+            World chosen = Play.Game.Choose("Chosen");
+            Game1.GameState state = Play.Game.gameState;
+            Play.Game.gameState = Game1.GameState.Intro;
+
+            Assert.Equal(Game1.GameState.Running, state);
+            Assert.Equal("Chosen", chosen.player.name);
+            Assert.Equal(50, Play.Count(chosen.player.inventory, typeof(TorchItem)));
+            Assert.Equal(Play.Holders(inventory), Play.Holders(chosen.player.inventory));
+        }
+
+        [Fact]
         public void KeysWalkAndJumpThePlayerAndLyingDownStopsIt()
         {
             World world = Play.NewWorld();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using TileEngine;
@@ -24,6 +25,33 @@ namespace TalesAndTiles.Tests
         {
             getPlayerFiles();
             return (List<string>)typeof(Game1).GetField("playerNames", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
+        }
+
+        // Select Character listed afresh, with a new World as Initialize makes it, and the left button pressed on the row of name.
+        internal World Choose(string name)
+        {
+            List().Clear();
+            int row = List().IndexOf(name);
+            World world = new World();
+            typeof(Game1).GetField("myWorld", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this, world);
+            gameState = GameState.SelectChar;
+            Click(true, 60, 125 + 30 * row);
+            Update(Play.Frame);
+            Click(false, 60, 125 + 30 * row);
+            return world;
+        }
+
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")] static extern int XSync(IntPtr display, bool discard);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
+        static readonly IntPtr display = XOpenDisplay(null);
+
+        // The X server's left button (XTest), then the pointer put at x, y, which also has SDL read the button again.
+        static void Click(bool press, int x, int y)
+        {
+            XTestFakeButtonEvent(display, 1, press, 0);
+            XSync(display, false);
+            Mouse.SetPosition(x, y);
         }
     }
 
@@ -75,6 +103,11 @@ namespace TalesAndTiles.Tests
         public static int Count(Inventory inventory, Type item)
         {
             return inventory.holders.Where(h => h.items.Count != 0 && h.items[0].GetType() == item).Sum(h => h.items.Count);
+        }
+
+        public static List<string> Holders(Inventory inventory)
+        {
+            return inventory.holders.Select(h => h.items.Count == 0 ? "" : h.items[0].GetType().Name + " " + h.items.Count).ToList();
         }
 
         public static Iitem First(Inventory inventory, Type item)

@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using TileEngine;
 using TileEngine.inventory;
 using TileEngine.items;
@@ -66,6 +67,28 @@ namespace TalesAndTiles.Tests
                 world.updateItems(Play.Frame);
 
             Assert.InRange(item.location.Y, grass.Y * 20 - 40, grass.Y * 20 - 1);
+        }
+
+        [Fact]
+        public void APlayerWithNoSavedFileKeepsTheDefaultInventory()
+        {
+            World world = Play.NewWorld();
+            world.player.name = "Nobody";
+
+            Assert.False(world.player.load());
+            Assert.Equal(Play.Holders(Play.NewWorld().player.inventory), Play.Holders(world.player.inventory));
+        }
+
+        [Fact]
+        public void NightTurnsBackToDay()
+        {
+            World world = Play.NewWorld();
+            world.gameTime = Global.gameTime - 5;
+            Assert.False(world.gameTime < Global.gameTime / 2);
+
+            world.update(Play.Frame, new KeyboardState());
+
+            Assert.Equal(5, world.gameTime);
         }
 
         [Fact]

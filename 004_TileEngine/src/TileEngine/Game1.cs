@@ -282,6 +282,21 @@ namespace TileEngine
         protected void updateSelectChar(GameTime gameTime)
         {
             KeyboardState state = Keyboard.GetState();
+            MouseState mouseState = Mouse.GetState();
+            if (mouseState.LeftButton != ButtonState.Pressed || mouseState.X < 50 || mouseState.Y < 110)
+                return;
+
+            int row = (mouseState.Y - 110) / 30;
+            if (row < playerNames.Count)
+            {
+                myWorld.player.name = playerNames[row];
+                myWorld.player.load();
+                gameState = GameState.Running;
+            }
+            else if (row == playerNames.Count)
+                gameState = GameState.Running;
+            else if (row == playerNames.Count + 1)
+                Exit();
         }
 
         protected void getPlayerFiles()

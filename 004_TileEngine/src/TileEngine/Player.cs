@@ -343,6 +343,20 @@ namespace TileEngine
 
         public bool load()
         {
+            string path = System.IO.Path.Combine(Global.playersPath, name + ".tale");
+            if (!System.IO.File.Exists(path))
+                return false;
+
+            string[] args = System.IO.File.ReadAllLines(path);
+            for (int i = 0; i < inventory.holders.Count; i++)
+            {
+                inventory.holders[i].items.Clear();
+                int id = int.Parse(args[2 * i]);
+                if (id == -1)
+                    continue;
+                for (int c = 0; c < int.Parse(args[2 * i + 1]); c++)
+                    inventory.holders[i].items.Add(Activator.CreateInstance(ItemIndexer.getItem(id), new Vector2(0, 0)) as Iitem);
+            }
             return true;
         }
 

@@ -138,7 +138,7 @@ namespace TileEngine
                 liquidEngine.update();
             }
 
-            this.gameTime += gameTime.ElapsedGameTime.Milliseconds;
+            this.gameTime = (this.gameTime + gameTime.ElapsedGameTime.Milliseconds) % Global.gameTime;
 
             updateItems(gameTime);
 

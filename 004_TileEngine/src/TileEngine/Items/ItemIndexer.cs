@@ -28,6 +28,8 @@ namespace TileEngine.items
             items.Add(typeof(PlatinumItem));
             items.Add(typeof(SilverItem));
             items.Add(typeof(TitaniumItem));
+            items.Add(typeof(TorchItem));
+            items.Add(typeof(WoodItem));
         }
 
         public static Type getItem(int id)
