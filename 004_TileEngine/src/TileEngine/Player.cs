@@ -354,7 +354,8 @@ namespace TileEngine
                 int id = int.Parse(args[2 * i]);
                 if (id == -1)
                     continue;
-                for (int c = 0; c < int.Parse(args[2 * i + 1]); c++)
+                int count = int.Parse(args[2 * i + 1]);
+                for (int c = 0; c < count; c++)
                     inventory.holders[i].items.Add(Activator.CreateInstance(ItemIndexer.getItem(id), new Vector2(0, 0)) as Iitem);
             }
             return true;
