@@ -1,10 +1,11 @@
 // Stand-in for XNA 4's Microsoft.Xna.Framework.GamerServices.Guide: the Xbox LIVE guide
 // (sign-in, on-screen keyboard, marketplace) is not rebuilt. The guide is never shown,
-// the game stays in trial mode, sign-in signs a local profile in and the keyboard
-// dialog completes at once with its default text.
+// the game stays in trial mode, sign-in signs a local profile in on each connected
+// controller and the keyboard dialog completes at once with its default text.
 using System;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
@@ -32,11 +33,16 @@ namespace Microsoft.Xna.Framework.GamerServices
         }
 
         /// <summary>
-        /// Signs the local profile (this machine's user) in as player one.
+        /// Signs the local profile (this machine's user) in as player one, and a local profile
+        /// of its own (the user name and the player's number) on each other connected controller
+        /// of the first paneCount.
         /// </summary>
         public static void ShowSignIn(int paneCount, bool onlineOnly)
         {
             Gamer.SignIn(PlayerIndex.One, Environment.UserName);
+            for (PlayerIndex index = PlayerIndex.Two; (int)index < paneCount && index <= PlayerIndex.Four; index++)
+                if (GamePad.GetState(index).IsConnected)
+                    Gamer.SignIn(index, Environment.UserName + " " + ((int)index + 1));
         }
 
         /// <summary>

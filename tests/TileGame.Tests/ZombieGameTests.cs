@@ -165,6 +165,28 @@ namespace TileGame.Tests
         }
 
         [Fact]
+        public void QuickPlayTheSecondPadsStartJoinsInPlayAndNotInTheMenu()
+        {
+            GameRun.Play(Script, 2);
+
+            IEnumerable Script(GameRun run)
+            {
+                yield return run.ToStartMenu();
+                yield return run.Choose(1);
+                yield return run.Press(Pad.Start, 1);
+                Assert.Equal(Menus.QuickPlayMenu, run.Menu);
+                yield return run.StartLevel(0, 2);
+                yield return run.Press(Pad.Start, 1);
+                Assert.Equal(Menus.CharacterEnterGameMenu, run.Menu);
+                yield return run.Choose(0, 1);
+                yield return run.Choose(1, 1);
+                Assert.Equal(2, run.Players.Count);
+                Assert.Equal(PlayerIndex.Two, run.Players[1].PlayersIndex);
+                Assert.IsType<MageClass>(run.Players[1].CharClass);
+            }
+        }
+
+        [Fact]
         public void TutorialTalksThenAsksForAnAttack()
         {
             GameRun.Play(Script);

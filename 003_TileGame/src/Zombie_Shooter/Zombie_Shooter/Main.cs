@@ -57,7 +57,7 @@ namespace TileGame
                 }
 
                 //picks enter game state
-                if (players.Count < 2 && menuState == Menus.QuickPlayMenu && !battleMode || tutorial == true)
+                if (players.Count < 2 && menuState == Menus.NoMenu && !battleMode || tutorial == true)
                 {
 
                     foreach (PlayerIndex index in playerIndexList)
