@@ -40,7 +40,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         public static void ShowSignIn(int paneCount, bool onlineOnly)
         {
             Gamer.SignIn(PlayerIndex.One, Environment.UserName);
-            for (PlayerIndex index = PlayerIndex.Two; (int)index < paneCount && index <= PlayerIndex.Four; index++)
+            for (PlayerIndex index = PlayerIndex.Two; (int)index < paneCount; index++)
                 if (GamePad.GetState(index).IsConnected)
                     Gamer.SignIn(index, Environment.UserName + " " + ((int)index + 1));
         }
