@@ -441,6 +441,7 @@ namespace TileGame
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
             spriteBatch.Draw(texture, rect, Color.White);
             spriteBatch.End();
+            texture.Dispose();
             spriteBatch.Begin();
         }
 
@@ -455,6 +456,7 @@ namespace TileGame
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
             spriteBatch.Draw(texture, rect, Color.White);
             spriteBatch.End();
+            texture.Dispose();
             spriteBatch.Begin();
         }
 
@@ -487,6 +489,7 @@ namespace TileGame
             else
                 spriteBatch.Draw(texture, rect, c);
             spriteBatch.End();
+            texture.Dispose();
             spriteBatch.Begin();
         }
 
