@@ -322,6 +322,7 @@ namespace TileGame
             {
                 foreach (MainCharacter mc in players)
                 {
+                    if (mc.PlayersIndex == playerIndex)
                     foreach (Attack attack in mc.CharClass.ListOfAttacks)
                     {
                         selectSkillsMenu.ItemList.Add(attack.Name.ToString());
