@@ -378,7 +378,7 @@ namespace TileGame
                             signin = false;
                         }
                         //The user is not signing in, so the names of the saved games are loaded
-                        else if (!signin)
+                        else if (!signin && Gamer.SignedInGamers[playerIndex] != null)
                         {
                             //goes through the saved game folder and loads up the new name of the savd game
                             List<string> gameSaves = Save.LoadAvailableSavedGames(device, Gamer.SignedInGamers[playerIndex].Gamertag);
