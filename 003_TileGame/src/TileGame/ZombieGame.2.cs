@@ -560,7 +560,6 @@ namespace TileGame
                 if (device == null)
                 {
                     spriteBatch.Begin();
-                    spriteBatch.Draw(splashScreen, new Vector2(0, 0), Color.White);
 
                     if ((signin || Guide.IsVisible) && Gamer.SignedInGamers.Contains(Gamer.SignedInGamers[playerIndex]))
                     {
