@@ -923,14 +923,14 @@ namespace TileEngine
 			GetStartingPosition(Layers[0], Vector2.Zero, BattleSetting.numberOfLanes);
 			GetEndingPositionOppositeFromStart(Layers[0], BattleSetting.numberOfLanes);
 
-			int startEvenPosition = Layers[0].Height / 2;
+			int startEvenPosition = Layers[0].Width / (BattleSetting.numberOfLanes + 1);
 			for(int i = 1; i <= BattleSetting.numberOfLanes; i++)
 			{
 				if(BattleSetting.type == "Normal")
-					Layers[0].FillInBeginAndEndWithTextures(texIndex, new Vector2(startingPoint.X, (startEvenPosition * Layers[0].Height) * 64), new Vector2(endingPoint.X, (startEvenPosition * Layers[0].Height) * 64));
+					Layers[0].FillInBeginAndEndWithTextures(texIndex, new Vector2((startEvenPosition * i) * 64, startingPoint.Y), new Vector2((startEvenPosition * i) * 64, endingPoint.Y));
 				else
-					Layers[0].FillInBeginAndEndWithTextures(texIndex, Layers[0].IsUsingTexture(randomRect), new Vector2(startingPoint.X, (startEvenPosition * Layers[0].Height) * 64), new Vector2(endingPoint.X, (startEvenPosition * Layers[0].Height) * 64));
-				this.CollisionLayer.SetBeginAndEndToNonBlocked(new Vector2(startingPoint.X, (startEvenPosition * Layers[0].Height) * 64), new Vector2(endingPoint.X, (startEvenPosition * Layers[0].Height) * 64));
+					Layers[0].FillInBeginAndEndWithTextures(texIndex, Layers[0].IsUsingTexture(randomRect), new Vector2((startEvenPosition * i) * 64, startingPoint.Y), new Vector2((startEvenPosition * i) * 64, endingPoint.Y));
+				this.CollisionLayer.SetBeginAndEndToNonBlocked(new Vector2((startEvenPosition * i) * 64, startingPoint.Y), new Vector2((startEvenPosition * i) * 64, endingPoint.Y));
 			}
 		}
 
