@@ -475,7 +475,8 @@ namespace TileEngine
                     else continue;
                 }
             }
-            this.eventsDict.Remove(indexInArray);
+            if (this.eventsDict.Remove(indexInArray))
+                this.currentIndex--;
             Dictionary<int, Event> transfer = new Dictionary<int, Event>();
             int newDictIndex;
             foreach(KeyValuePair<int,Event> j in this.eventsDict)
