@@ -383,7 +383,7 @@ namespace TileEngine
 
                     batch.Draw(tileset.Texture, new Vector2(x * (64 * zoomMultiplier / zoomDivider) - (int)camera.Position.X,
     y * (64 * zoomMultiplier / zoomDivider) - (int)camera.Position.Y), tileTextures[cellIndex],
-    Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0);
+    Color.White, 0, Vector2.Zero, (64 * zoomMultiplier / zoomDivider) / 64f, SpriteEffects.None, 0);
 
                 }
             }
