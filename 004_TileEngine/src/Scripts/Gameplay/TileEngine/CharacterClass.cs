@@ -127,6 +127,7 @@ namespace TileEngine
         public void SelectNextSkill(bool left)
         {
             int selIndex;
+            int checkedCount = 0;
 
             if (left)
                 selIndex = SelectedLeftAttackIndex + 1;
@@ -136,7 +137,7 @@ namespace TileEngine
             if (selIndex == ListOfAttacks.Count)
                 selIndex = 0;
 
-            while (selIndex < ListOfAttacks.Count)
+            while (selIndex < ListOfAttacks.Count && checkedCount++ < ListOfAttacks.Count)
             {
                 if (attackLevelDictionary[listOfAttacks[selIndex]] == 0)
                 {
