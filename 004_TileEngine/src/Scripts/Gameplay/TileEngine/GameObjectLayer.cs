@@ -149,7 +149,10 @@ namespace TileEngine
         /// <param name="gameObject"></param>
         public void RemoveTexture(GameObject gameObject)
         {            
-             RemoveIndex(gameobjects.IndexOf(gameObject));
+            int index = gameobjects.IndexOf(gameObject);
+            if (index == -1)
+                return;
+            RemoveIndex(index);
 
             gameobjects.Remove(gameObject);
         }
