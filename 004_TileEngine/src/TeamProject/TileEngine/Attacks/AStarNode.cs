@@ -293,6 +293,7 @@ namespace TileEngine
 					}
 				}
 				if (FOpenList[0].TotalCost < TotalCost) mid = 0;
+				if (FOpenList[FOpenList.Count - 1].TotalCost > TotalCost) mid = FOpenList.Count;
 				FOpenList.Insert(mid, this);
 			}
 			else
