@@ -42,7 +42,8 @@ namespace TileEngine
                 Vector2 destination = new Vector2(sprite.Position.X + sprite.CurrentFrameSequence.CurrentRect.Width / 2
                     - screenWidth / 2, sprite.Position.Y + sprite.CurrentFrameSequence.CurrentRect.Height / 2 - screenHeight / 2);
                 Vector2 direction = destination - Position;
-                direction.Normalize();
+                if (direction != Vector2.Zero)
+                    direction.Normalize();
 
                 Position.X = Position.X + (direction.X * 10);
                 Position.Y = Position.Y + (direction.Y * 10);
