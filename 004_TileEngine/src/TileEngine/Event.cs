@@ -218,10 +218,11 @@ namespace TileEngine
             set { gameObj = value; }
         }
 
+        GameObject distanceFromGoalTriggeredObj = null;
         public GameObject DistanceFromGoalTriggered
         {
-            get { return DistanceFromGoalTriggered; }
-            set { DistanceFromGoalTriggered = value; }
+            get { return distanceFromGoalTriggeredObj; }
+            set { distanceFromGoalTriggeredObj = value; }
         }
 
         #endregion
