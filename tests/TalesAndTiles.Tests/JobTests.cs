@@ -32,6 +32,14 @@ namespace TalesAndTiles.Tests
             Assert.Equal(Game1.GameState.Running, game.gameState);
             for (int i = 0; i < 3; i++)
                 game.RunOneFrame();
+
+            // Enter on the intro leads to Select Character, and held there it does not go on into the world
+            game.gameState = Game1.GameState.Intro;
+            Play.PressedKeys().Add(Keys.Enter);
+            game.RunOneFrame();
+            game.RunOneFrame();
+            Play.PressedKeys().Remove(Keys.Enter);
+            Assert.Equal(Game1.GameState.SelectChar, game.gameState);
         }
 
         [Fact]

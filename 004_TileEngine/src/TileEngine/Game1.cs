@@ -29,6 +29,7 @@ namespace TileEngine
         private float elapseTime = 0f;
         private int frameCounter = 0;
         private int introFrame = 0;
+        private KeyboardState previousState;
 
         private List<string> playerNames = new List<string>();
 
@@ -126,6 +127,8 @@ namespace TileEngine
         protected override void Update(GameTime gameTime)
         {
             KeyboardState state = Keyboard.GetState();
+            KeyboardState lastState = previousState;
+            previousState = state;
 
             if (gameState == GameState.Intro)
             {
@@ -133,6 +136,7 @@ namespace TileEngine
                 {
                     gameState = GameState.SelectChar;
                     getPlayerFiles();
+                    return;
                 }
             }
 
@@ -145,7 +149,7 @@ namespace TileEngine
             {
                 updateSelectChar(gameTime);
 
-                if (state.IsKeyDown(Keys.Enter))
+                if (state.IsKeyDown(Keys.Enter) && !lastState.IsKeyDown(Keys.Enter))
                     gameState = GameState.Running;
             }
             else
