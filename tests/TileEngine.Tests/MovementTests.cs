@@ -56,5 +56,23 @@ namespace TileEngine.Tests
             Assert.True(passedTheWall);
             Assert.Equal(GameObject.State.Attacking, soldier.ActionState);
         }
+
+        // an ally told to follow walks straight to its destination when nothing stands between
+        [Fact]
+        public void AllyFollowingWalksStraightToItsDestination()
+        {
+            CollisionLayer layer = World.Field(12, 6);
+            SoldierMelee ally = World.Npc(new SoldierMelee(), new Vector2(100, 150), 32);
+            ally.allegiance = "humans";
+            ally.flock.Members.Add(ally);
+            ally.ActionState = GameObject.State.Following;
+            ally.Destination = new Vector2(600, 150);
+
+            for (int i = 0; i < 120; i++)
+                ally.RunSequence(new List<GameObject>(), World.Frame(), new List<MainCharacter>(), layer, World.SafeArea, Vector2.Zero, "");
+
+            Assert.InRange(ally.AnimatedSprite.Position.X, 250, 600);
+            Assert.Equal(150, ally.AnimatedSprite.Position.Y, 1);
+        }
     }
 }

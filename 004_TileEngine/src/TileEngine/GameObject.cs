@@ -1062,7 +1062,6 @@ namespace TileEngine
                         if (CurrentAttack.MovingAttack)
                             CurrentAttack.attackObject.DistanceToTravel += 50;
                         Path.Clear();
-                        distanceToTarget = attack.Range;
                         minimumDistanceToAttack = attack.Range;
                         attacking = true;
                         distanceTravelled = 0;
@@ -1163,7 +1162,7 @@ namespace TileEngine
                 }
                 return position;
             }
-            else if (movingDirectly)
+            else if (movingDirectly && ActionState != State.Following)
             {
                 float modifySpeed = 1;
 
@@ -1191,7 +1190,7 @@ namespace TileEngine
                     {
                         position = CollisionFunctions.SlideOffOfCollision(this, collisionLayer, BlockedInts);
                     }
-                    if (position == this.AnimatedSprite.Position)
+                    if (position == this.AnimatedSprite.Position && AttackedTarget != null)
                     {
                         Vector2 temp = new Vector2(AttackedTarget.AnimatedSprite.Position.X - this.AnimatedSprite.Position.X, AttackedTarget.AnimatedSprite.Position.Y - this.AnimatedSprite.Position.Y);
 
@@ -1281,7 +1280,7 @@ namespace TileEngine
             {
                 position = this.AnimatedSprite.Position + this.Direction * this.AnimatedSprite.Speed;
                 if (!CollisionFunctions.CheckCollisionWithCollisionLayer(this, position, collisionLayer, BlockedInts)) position = CollisionFunctions.SlideOffOfCollision(this, collisionLayer, BlockedInts);
-                if (position == this.AnimatedSprite.Position && Path.Count>0)
+                if (position == this.AnimatedSprite.Position && Path.Count>2)
                 {
                     Path.RemoveAt(0);
                     this.Direction = new Vector2(Path[1].X - Path[0].X, Path[1].Y - Path[0].Y);
