@@ -154,6 +154,7 @@ namespace TileEngine
 
 
             Position += direction * SPEED;
+            currentDistanceTravelled += SPEED;
             return killCount;
         }
     }
