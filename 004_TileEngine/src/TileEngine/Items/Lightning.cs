@@ -77,7 +77,7 @@ namespace TileEngine
                 foreach (MainCharacter mainChar in players)
                 {
 
-                    if (owner.AttackedTarget == mainChar)
+                    if (mainChar.allegiance != owner.allegiance)
                     {
                         if (mainChar.Invisibility == true)
                         {
