@@ -88,9 +88,9 @@ namespace TileEngine
                     if (zombieList.Count > 10)
                         multiple = zombieList.Count / 10;
                 }
-                if (typeOfObject == "humans")
+                if (typeOfObject == "zombies")
                 {
-                    if (humanList.Count > 3)
+                    if (humanList.Count > 10)
                         multiple = humanList.Count / 10;
                 }
             }
