@@ -143,6 +143,7 @@ namespace TileEngine
                             var distance1 = CollisionFunctions.CalculateDistanceBtwRotating(player.AnimatedSprite, this);
                             if (player.Invulnerable) continue;
                             if (player.Invisibility) continue;
+                            if (HitObjects.Contains(player)) continue;
 
                             if (distance1 < ATTACKCIRCLERADIUS)
                             {
