@@ -1536,6 +1536,8 @@ namespace TileEngine
              
 
 
+                if (!go.Alive) continue;
+
                 tempDistance = Vector2.Distance(this.AnimatedSprite.Position + this.AnimatedSprite.Center, go.AnimatedSprite.Position + go.AnimatedSprite.Center);
 
                 if (tempDistance > value) continue;
