@@ -431,6 +431,10 @@ namespace TileEngine.inventory
             {
                 if (addItem(Activator.CreateInstance(item) as Iitem))
                 {
+                    for (int j = 1; j < recipe.output.count; j++)
+                    {
+                        addItem(Activator.CreateInstance(item) as Iitem);
+                    }
                     for (int i = 0; i < recipe.ingredients.Count; i++)
                     {
                         getItems(recipe.ingredients[i].item,recipe.ingredients[i].count);
