@@ -183,6 +183,7 @@ namespace TileEngine
             MouseState mState = MouseStates;
 
             GamePadState = GamePad.GetState(PlayerIndex);
+            MouseStates = Mouse.GetState();
 
             playerMoves.Clear();
 
