@@ -23,7 +23,7 @@ namespace TileEngine
             if (levelNumber == 0)// Medieval Level
             {
                 int spawnChance = RandomFunctions.RandomInt(1, 600 / divider);
-                if (spawnChance == 11 || alwaysSpawn)
+                if (spawnChance == 1 || alwaysSpawn)
                 {
                     int res = RandomFunctions.RandomInt(1, 2);
                     if (res == 1)
@@ -35,7 +35,7 @@ namespace TileEngine
             {
                 int spawnChance = RandomFunctions.RandomInt(1, 300 / divider);
 
-                if (spawnChance == 11 || alwaysSpawn)
+                if (spawnChance == 1 || alwaysSpawn)
                 {
                     int res = RandomFunctions.RandomInt(1, 4);
                     if (res < 3)
@@ -50,7 +50,7 @@ namespace TileEngine
             else if (levelNumber == 3 || levelNumber == 4)
             {
                 int spawnChance = RandomFunctions.RandomInt(1, 250 / divider);
-                if (spawnChance == 11 || alwaysSpawn)
+                if (spawnChance == 1 || alwaysSpawn)
                 {
                     int res = RandomFunctions.RandomInt(1, 6);
                     if (res < 4)
@@ -66,7 +66,7 @@ namespace TileEngine
             else if (levelNumber == 7 || levelNumber == 8)
             {
                 int spawnChance = RandomFunctions.RandomInt(1, 250 / divider);
-                if (spawnChance == 11 || alwaysSpawn)
+                if (spawnChance == 1 || alwaysSpawn)
                 {
                     int res = RandomFunctions.RandomInt(1, 3);
                     if (res == 1)
@@ -79,7 +79,7 @@ namespace TileEngine
            else if (levelNumber == 10 || levelNumber == 11)
            {
                 int spawnChance = RandomFunctions.RandomInt(1, 250 / divider);
-                if (spawnChance == 11 || alwaysSpawn)
+                if (spawnChance == 1 || alwaysSpawn)
                 {
                     int spawnSelect = RandomFunctions.RandomInt(1, 4);
                     if (spawnSelect == 1)
@@ -94,7 +94,7 @@ namespace TileEngine
             else
             {
                 int spawnChance = RandomFunctions.RandomInt(1, 200 / divider);
-                if (spawnChance == 11 || alwaysSpawn)
+                if (spawnChance == 1 || alwaysSpawn)
                 {
                     int spawnSelect = RandomFunctions.RandomInt(1, 9);
                     if (spawnSelect == 1)
