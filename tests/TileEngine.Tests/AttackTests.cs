@@ -31,6 +31,15 @@ namespace TileEngine.Tests
             Assert.Equal(40 - 2, hero.HitPoints);
             Assert.Contains(hero, slash.HitObjects);
             Assert.Equal(AttackObject.State.SlashAttack, slash.currentState);
+
+            // the next slash hits all it reaches: a human beside the hero and the hero
+            slash = World.Release(goblin);
+            SoldierMelee ally = World.Npc(new SoldierMelee(), slash.Position - new Vector2(16, 16), 32);
+            ally.allegiance = "humans";
+            int allyHitPoints = ally.HitPoints;
+            slash.RunAttackObjectSequence(new List<GameObject> { ally }, new List<GameObject>(), layer, players, World.Frame());
+            Assert.Equal(allyHitPoints - 2, ally.HitPoints);
+            Assert.Equal(40 - 4, hero.HitPoints);
         }
 
         // an arrow flies at the first enemy on its way and is done once it struck; one that meets a wall is done too

@@ -110,7 +110,7 @@ namespace TileEngine
                         g.ActionState = GameObject.State.Moving;
                 }
 
-                return amount;
+                continue;
             }
             float distance;
             foreach (MainCharacter m in players)
