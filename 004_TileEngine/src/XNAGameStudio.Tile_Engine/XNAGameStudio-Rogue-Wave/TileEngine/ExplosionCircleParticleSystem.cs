@@ -53,7 +53,7 @@ namespace TileEngine
                 if (currentRadiusHere > Radius)
                     return numberOfEffects;
             }
-            return 1;
+            return numberOfEffects;
         }
         protected override void InitializeParticle(Particle p, Vector2 where)
         {
