@@ -103,7 +103,7 @@ namespace TileEngine
                         int tempIndex = map[q, i];
                         if (tempIndex == -1)
                         {
-                            batch.Draw(texture, new Rectangle(centerWidthOffset + (i * squareWidth), centerHeightOffset + q * squareWidth, squareWidth, squareWidth), new Color(Color.DimGray.R, Color.DimGray.G, (float)Color.DimGray.B, 0.5f));
+                            batch.Draw(texture, new Rectangle(centerWidthOffset + (i * squareWidth), centerHeightOffset + q * squareWidth, squareWidth, squareWidth), new Color(Color.DimGray.R / 255f, Color.DimGray.G / 255f, Color.DimGray.B / 255f, 0.5f));
                         }
                         else if (tempIndex == 0)
                         {
@@ -111,7 +111,7 @@ namespace TileEngine
                         }
                         else
                         {
-                            batch.Draw(texture, new Rectangle(centerWidthOffset + (i * squareWidth), centerHeightOffset + q * squareWidth, squareWidth, squareWidth), new Color(Color.Green.R, Color.Green.G, (float)Color.Green.B, 0.9f));
+                            batch.Draw(texture, new Rectangle(centerWidthOffset + (i * squareWidth), centerHeightOffset + q * squareWidth, squareWidth, squareWidth), new Color(Color.Green.R / 255f, Color.Green.G / 255f, Color.Green.B / 255f, 0.9f));
                         }
                     }
                 }
