@@ -52,17 +52,20 @@ namespace TileEngine.items
                     np.Normalize();
                     velocity = np * 5;
                     location = location + velocity;
+                    velocity = Vector2.Zero;
                   
                 }
                 else
                 {
-                    if (!World.isMovePossible(new Rectangle((int)(location.X + velocity.X), (int)(location.Y), width, height))) velocity.X = 0;
-                    if (World.isMovePossible(new Rectangle((int)(location.X + velocity.X), (int)(location.Y + velocity.Y), width, height)))
+                    float stepX = velocity.X * Global.tileSize.X * gameTime.ElapsedGameTime.Milliseconds;
+                    if (!World.isMovePossible(new Rectangle((int)(location.X + stepX), (int)(location.Y), width, height))) { velocity.X = 0; stepX = 0; }
+                    float stepY = velocity.Y * Global.tileSize.Y * gameTime.ElapsedGameTime.Milliseconds;
+                    if (World.isMovePossible(new Rectangle((int)(location.X + stepX), (int)(location.Y + stepY), width, height)))
                     {
-                        velocity = velocity + Global.currentWorld.Gravity - velocity * new Vector2(0.004f, 0.001f);
+                        location.X += stepX;
+                        location.Y += stepY;
 
-                        location.X += velocity.X * Global.tileSize.X* gameTime.ElapsedGameTime.Milliseconds;
-                        location.Y += velocity.Y * Global.tileSize.Y * gameTime.ElapsedGameTime.Milliseconds;
+                        velocity = velocity + Global.currentWorld.Gravity - velocity * new Vector2(0.004f, 0.001f);
                     }
                     else
                     {
