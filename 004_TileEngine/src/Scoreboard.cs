@@ -76,7 +76,7 @@ namespace TileEngine
             Area.Height);
 
             spriteBatch.Begin();
-            spriteBatch.Draw(background, viewport, new Color(Color.DarkCyan.R,Color.DarkCyan.G,Color.DarkCyan.B,.5f));
+            spriteBatch.Draw(background, viewport, new Color(Color.DarkCyan.R / 255f, Color.DarkCyan.G / 255f, Color.DarkCyan.B / 255f, .5f));
             spriteBatch.End();
 
     
