@@ -161,7 +161,7 @@ namespace TileEngine
 
              spriteBatch.End();
         }
-        public void AddStuff(int quickPlayLevel, int levelSizeMultiplier, int totalScore)
+        public void AddScore(int quickPlayLevel, int levelSizeMultiplier, int totalScore)
         {
             Talks.Add(new Talk("Level Reached", quickPlayLevel.ToString()));
             Talks.Add(new Talk("Level Size Multiplier", levelSizeMultiplier.ToString()));

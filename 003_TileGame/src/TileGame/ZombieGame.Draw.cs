@@ -82,21 +82,21 @@ namespace TileGame
 
                 if (startMenu.ControllerOneCheck)
                 {
-                    string somename = "Player 1, please press start";
-                    Vector2 measure = textFont.MeasureString(somename);
+                    string prompt = "Player 1, please press start";
+                    Vector2 measure = textFont.MeasureString(prompt);
                     Vector2 position = new Vector2(graphics.GraphicsDevice.Viewport.Width/2 - measure.X/2, 300);
                     DrawBackgroundForText(measure, position, false);
-                    spriteBatch.DrawString(textFont, somename, position, unselectedTextColor);
+                    spriteBatch.DrawString(textFont, prompt, position, unselectedTextColor);
                     spriteBatch.Draw(controllerStart, new Rectangle(graphics.GraphicsDevice.Viewport.Width / 2 - controllerStart.Width/2, 300 + controllerStart.Height, controllerStart.Width, controllerStart.Height), unselectedTextColor);
 
                 }
                 else if (startMenu.ControllerTwoCheck)
                 {
-                    string somename = "Player 2, please press start";
-                    Vector2 measure = textFont.MeasureString(somename);
+                    string prompt = "Player 2, please press start";
+                    Vector2 measure = textFont.MeasureString(prompt);
                     Vector2 position = new Vector2(graphics.GraphicsDevice.Viewport.Width / 2 - measure.X / 2, 300);
                     DrawBackgroundForText(measure, position, false);
-                    spriteBatch.DrawString(textFont, somename, position, unselectedTextColor);
+                    spriteBatch.DrawString(textFont, prompt, position, unselectedTextColor);
                     spriteBatch.Draw(controllerStart, new Rectangle(graphics.GraphicsDevice.Viewport.Width / 2 - controllerStart.Width / 2, 300 + controllerStart.Height, controllerStart.Width, controllerStart.Height), unselectedTextColor);
                 }
                 else
@@ -1509,15 +1509,15 @@ namespace TileGame
                     foreach (var item in volumeMenu.ItemList)
                     {
                         spriteBatch.DrawString(textFont, "Volume", new Vector2(graphics.GraphicsDevice.Viewport.Width / 2 - 100, 250), Color.White);
-                        for (float blah = 0; blah < 1; blah += 0.1f)
+                        for (float barLevel = 0; barLevel < 1; barLevel += 0.1f)
                         {
-                            if (blah < volumeLevel)
+                            if (barLevel < volumeLevel)
                             {
-                                spriteBatch.Draw(barIcon, new Vector2(graphics.GraphicsDevice.Viewport.Width / 2 - 200 + (blah * 320), 300), Color.Yellow);
+                                spriteBatch.Draw(barIcon, new Vector2(graphics.GraphicsDevice.Viewport.Width / 2 - 200 + (barLevel * 320), 300), Color.Yellow);
                             }
                             else
                             {
-                                spriteBatch.Draw(barIcon, new Vector2(graphics.GraphicsDevice.Viewport.Width / 2 - 100 + (blah * 320), 300), Color.White);
+                                spriteBatch.Draw(barIcon, new Vector2(graphics.GraphicsDevice.Viewport.Width / 2 - 100 + (barLevel * 320), 300), Color.White);
                             }
                         }
                     }

@@ -623,7 +623,7 @@ namespace TileGame
             save.Data.Name9 = names[9];
 
             //Does what was done for the speed run sorting but with different lists.
-            qscores.Sort(CompareDinosByLength);
+            qscores.Sort(CompareHighestFirst);
             save.Data.QuickScore0 = qscores[0];
             save.Data.QuickScore1 = qscores[1];
             save.Data.QuickScore2 = qscores[2];
@@ -728,7 +728,7 @@ namespace TileGame
         /// <param name="y">Represents the second index</param>
         /// <returns>Returns the value based upon what is in the first and second
         /// index's comparision.</returns>
-        private static int CompareDinosByLength(int x, int y)
+        private static int CompareHighestFirst(int x, int y)
         {
             return (y.CompareTo(x));
         }
@@ -744,7 +744,7 @@ namespace TileGame
                 if (levelCount == 0)
                     levelCount = 1;
                 quickPlayScore = quickPlayLevel * levelCount;
-                scoreboard.AddStuff(quickPlayLevel, levelCount, quickPlayScore);
+                scoreboard.AddScore(quickPlayLevel, levelCount, quickPlayScore);
                 gameOver = true;
                 menuState = Menus.DialogueMenu;
             }

@@ -59,8 +59,8 @@ namespace TileEngine
 
 				newEvent.Position = input.ReadObject<Vector2>();
 
-                int stuff = input.ReadInt32();
-                for (int j = 0; j < stuff; j++)
+                int gameObjectTypeCount = input.ReadInt32();
+                for (int j = 0; j < gameObjectTypeCount; j++)
                 {
                     String gameObjectType = input.ReadString();
                     int num = input.ReadInt32();
