@@ -480,7 +480,7 @@ namespace TileGame
             }
             else
             {
-                rect = new Rectangle((int)position.X, (int)position.Y, (int)stringLength.X, (int)40);
+                rect = new Rectangle((int)position.X, (int)position.Y, (int)stringLength.X, 40);
             }
             spriteBatch.End();
             spriteBatch.Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);

@@ -45,7 +45,7 @@ namespace TileGame
             //load the tileset into memory
             tileSet = new Tileset(Content.Load<Texture2D>("tileset64"));
 
-            oneOfEachZombieList.Add("CommonSoldier", Content.Load<Texture2D>("Sprites/skeletonarch") as Texture2D);
+            oneOfEachZombieList.Add("CommonSoldier", Content.Load<Texture2D>("Sprites/skeletonarch"));
             oneOfEachZombieList["CommonSoldier"].Name = "Sprites/skeletonarch";
             oneOfEachZombieList.Add("SoldierGrenadier", Content.Load<Texture2D>("Sprites/troll"));
             oneOfEachZombieList["SoldierGrenadier"].Name = "Sprites/troll";

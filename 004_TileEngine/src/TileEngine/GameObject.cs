@@ -780,8 +780,8 @@ namespace TileEngine
                     Path.RemoveAt(0);
                     if (Path.Count > 1)
                     {
-                        Point first = (Point)Path[0];
-                        Point second = (Point)Path[1];
+                        Point first = Path[0];
+                        Point second = Path[1];
                         this.Direction = new Vector2(second.X - first.X, second.Y - first.Y);
                         distanceTravelled = 0;
                     }
@@ -876,8 +876,8 @@ namespace TileEngine
                             Path = AStar.FindPath(CollisionFunctions.CalculationCenterPosition(this.AnimatedSprite), AttackedTarget.AnimatedSprite.Position, collisionLayer, this.AnimatedSprite.Width, this.AnimatedSprite.Height, BlockedInts);
                             if (Path.Count > 1)
                             {
-                                Point first = (Point)Path[0];
-                                Point second = (Point)Path[1];
+                                Point first = Path[0];
+                                Point second = Path[1];
                                 this.Direction = new Vector2(second.X - first.X, second.Y - first.Y);
                                 if (this.Direction.X > 0)
                                     distanceTravelled = CollisionFunctions.CalculationCenterPosition(AnimatedSprite).X - first.X * 64;
@@ -917,8 +917,8 @@ namespace TileEngine
                             if (Path.Count > 1)
                             {
                                 if (Path[0].X == -1 && Path[0].Y == -1) Alive = false;
-                                Point first = (Point)Path[0];
-                                Point second = (Point)Path[1];
+                                Point first = Path[0];
+                                Point second = Path[1];
                                 this.Direction = new Vector2(second.X - first.X, second.Y - first.Y);
                                 if (this.Direction.X > 0)
                                     distanceTravelled = this.AnimatedSprite.Position.X - first.X * 64;
@@ -961,8 +961,8 @@ namespace TileEngine
 
                     if (Path.Count > 1)
                     {
-                        Point first = (Point)Path[0];
-                        Point second = (Point)Path[1];
+                        Point first = Path[0];
+                        Point second = Path[1];
                         this.Direction = new Vector2(second.X - first.X, second.Y - first.Y);
                         if (this.Direction.X > 0)
                             distanceTravelled = CollisionFunctions.CalculationCenterPosition(AnimatedSprite).X - first.X * 64;
