@@ -199,16 +199,7 @@ namespace TileEngine
             sum.Y = spaceBetweenExplosions * (float)Math.Cos(direction) * -1;
 
             distance = radius;
-            HowManyEffects = FindNumberOfEffects();
-
-            Particles = new Particle[HowManyEffects * maxNumParticles];
-            FreeParticles = new Queue<Particle>(HowManyEffects * maxNumParticles);
-
-            for (int i = 0; i < Particles.Length; i++)
-            {
-                Particles[i] = new Particle();
-                FreeParticles.Enqueue(Particles[i]);
-            }
+            Initialize();
 
             distance -= Vector2.Distance(Where, Where + sum);
 
