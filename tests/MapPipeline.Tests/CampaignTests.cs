@@ -38,6 +38,10 @@ namespace MapPipeline.Tests
             Assert.Equal("Go to the Castle", tileMap.MapName);
             Assert.Equal(new Vector2(64, 64), tileMap.startingPoint);
             Assert.Equal(tileMap.startingPoint, player.AnimatedSprite.Position);
+            // the map's own seven monsters are on the zombies' side, kept off the cells that block them
+            List<GameObject> zombies = Get<List<GameObject>>("zombieList");
+            Assert.Equal(7, zombies.Count);
+            Assert.All(zombies, zombie => Assert.Contains(-1, zombie.BlockedInts));
             // standing on the start, the player has met the level's opening talk
             Assert.Equal(ZombieGame.Menus.DialogueMenu, Get<ZombieGame.Menus>("menuState"));
             Assert.Equal("Watcher", Get<Dialogue>("dialogue").Talks[0].Name);

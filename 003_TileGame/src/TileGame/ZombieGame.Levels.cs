@@ -423,7 +423,6 @@ namespace TileGame
                     neutralFlock.Members.Add(gameObject);
                 }
             }
-            gameObjects.Clear();
             flockList.Add(humanFlock);
             flockList.Add(zombieFlock);
             flockList.Add(neutralFlock);
@@ -498,6 +497,7 @@ namespace TileGame
                     neutralList.Add(gameObject);
                 }
             }
+            gameObjects.Clear();
 
             AnimatedSprite talker = new AnimatedSprite(Content.Load<Texture2D>("Sprites/talking_hermit"), 96, 96, 9);
             talker.FrameSequences["default"].FramesPerSecond = 5f;
