@@ -89,6 +89,8 @@ namespace MapPipeline.Tests
             Assert.Equal(new[] { CommonZombie.DEFAULT_FILE, ZombieDog.DEFAULT_FILE }, map.GameObjectLayer.GetGameObjectFilesNames());
 
             EventLayer events = EventLayer.ProcessFile(Source + source.GetEventsLayerName(file));
+            // the opening talk waits for the monsters to fall to two, not for a time
+            Assert.Equal((false, true, 2), (events.eventsDict[0].TriggerByTime, events.eventsDict[0].TriggerByZombieNumber, events.eventsDict[0].NumberofZombiesToTrigger));
             Assert.Equal(Cells(events.Width, events.Height, events.GetCellIndex), Cells(map.eventLayer.Width, map.eventLayer.Height, map.eventLayer.GetCellIndex));
             Assert.Equal(events.eventsDict.Select(Fields), map.eventLayer.eventsDict.Select(Fields));
             Assert.Equal(new[] { typeof(StartDialogue), typeof(SpawnZombies), typeof(BossFight), typeof(ChangeLevel) },

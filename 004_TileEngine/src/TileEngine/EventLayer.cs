@@ -387,8 +387,8 @@ namespace TileEngine
                             string MusicFile = breakpoints[5];
                             bool TriggerByTime = bool.Parse(breakpoints[7]);
                             int TimeToEvent = int.Parse(breakpoints[9]);
-                            bool TriggerByZombieNumber = bool.Parse(breakpoints[7]);
-                            int NumberofZombiesToTrigger = int.Parse(breakpoints[9]);
+                            bool TriggerByZombieNumber = bool.Parse(breakpoints[11]);
+                            int NumberofZombiesToTrigger = int.Parse(breakpoints[13]);
                            
 
                             while (eventStart && (!reader.EndOfStream))
