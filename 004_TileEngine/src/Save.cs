@@ -254,10 +254,10 @@ namespace TileEngine
             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
             serializer.Serialize(stream, Data);
 
+            stream.Close();
+
             // Dispose the container, to commit changes.
             saveGame.Dispose();
-
-            stream.Close();
 
         }
         public SaveGameData LoadGame(StorageDevice device, PlayerIndex playerIndex, string characterName, string userID)
