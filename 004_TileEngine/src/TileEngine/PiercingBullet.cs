@@ -168,8 +168,8 @@ namespace TileEngine
                             dirVec.Normalize();
                             mc.PushBackDirection = dirVec;
 
+                            return ret;
                         }
-                        return ret;
                     }
                 }
             }
