@@ -17,7 +17,7 @@ namespace TileEngine.tiles.material
         }
         public override bool breakTile()
         {
-            Global.currentWorld.tiles[x, y].tile = new Empty(x, y);
+            Global.currentWorld.tiles[x, y].wall = null;
             Global.currentWorld.items.Add((Iitem)new DirtItem(new Vector2(x * Global.tileSize.X, y * Global.tileSize.Y)));
             return true;
         }
