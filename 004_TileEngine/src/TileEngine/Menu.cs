@@ -124,9 +124,9 @@ namespace TileEngine
         public bool BButtonWasPressed()
         {
             if (gamePadState.Buttons.B == ButtonState.Pressed && previousGamePadState.Buttons.B == ButtonState.Released)
-                return false;
-            else
                 return true;
+            else
+                return false;
         }
 
 
